@@ -1,0 +1,17 @@
+using ManagedConfig;
+
+unsafe class CAutoRipQualityFilterManager : CProcessingItemsManager
+{       
+    public CAutoRipQualityFilterManager(CProcessingItemsManager pNext)
+        : base(TormeraItems.PpqJobType.PPQ_AutoRipQuality, pNext)
+    {
+       
+    }
+
+    public override void ProcessItems(IReportCollector* reportCollector)
+    {
+        // Up to ten quality checks per pass, since each one is cheap.
+        m_uiFreeSlots = 10; // wir koennen es uns leisten, das mehrfach pro Durchlauf auszufuehren
+        base.ProcessItems(reportCollector);
+    }  
+}

@@ -1,0 +1,88 @@
+using System;
+using PostProcessing;
+using TormeraComponents;
+using TormeraComponents.MM;
+using BelsaTra.Utils;
+using TormeraError;
+using TormeraItems;
+using MediaManager.Model;
+using MediaManager.Constants;
+
+
+//
+// handle disk operations 
+//
+unsafe class CDiskOperationsHandlerImpl : IDiskOperationsHandler, IDisposable
+{
+    // the working folder of the files manager object
+    protected string m_strWorkingFolder;
+
+    // the pre post buffers folder
+    protected string m_strPrePostBuffersFolder;
+
+    private boost.DiskOperationHandlerThreadPtr* pHandlerThreadDataPtr;
+
+    ~CDiskOperationsHandlerImpl()
+    {
+        Dispose(false);
+    }
+
+    void cleanup()
+    {
+        cleanupUnmanaged();
+    }
+
+    /// <summary>
+    /// The pointer is cleared before it is released, so a second call (Dispose and then the
+    /// finalizer) does nothing.
+    /// </summary>
+    unsafe void cleanupUnmanaged()
+    {
+        boost.DiskOperationHandlerThreadPtr* pHandlerThreadData = pHandlerThreadDataPtr;
+        pHandlerThreadDataPtr = null;
+
+        if (pHandlerThreadData != null)
+        {
+            pHandlerThreadData->release();
+
+            // The 8 is the size passed to the native delete for the smart-pointer holder.
+            Module1.delete(pHandlerThreadData, 8);
+        }
+    }
+
+    /// <summary>
+    /// Only valid before cleanup; afterwards the holder pointer is null.
+    /// </summary>
+    unsafe DiskOperationHandlerThread* handlerThreadData()
+    {
+        DiskOperationHandlerThread* pHandlerThreadData = pHandlerThreadDataPtr->get();
+        return pHandlerThreadData;
+    }
+
+    /// <summary>
+    /// Both paths end in cleanupUnmanaged, so native resources are freed whether disposal is
+    /// explicit or comes from the finalizer.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            // Tidy up managed objects
+            cleanup();
+        }
+        else
+        {
+            // tidy up unmanaged objects
+
+            cleanupUnmanaged();
+        }
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        // Not strictly required, but marginally better:
+        GC.SuppressFinalize(this);
+    }
+
+}

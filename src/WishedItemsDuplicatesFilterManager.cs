@@ -1,0 +1,18 @@
+unsafe class WishedItemsDuplicatesFilterManager : CProcessingItemsManager
+{
+          
+    public WishedItemsDuplicatesFilterManager(CProcessingItemsManager pNext)
+        : base(TormeraItems.PpqJobType.PPQ_AutoripDuplicatesFilter, pNext)
+    {
+        
+    }
+
+    public override void ProcessItems(IReportCollector* reportCollector)
+    {
+        // One item per pass.
+        m_uiFreeSlots = 1;
+        base.ProcessItems(reportCollector);
+    }
+
+   
+}
