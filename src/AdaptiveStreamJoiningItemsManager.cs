@@ -1,5 +1,12 @@
 unsafe class AdaptiveStreamJoiningItemsManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(AdaptiveStreamJoiningItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     ManagedInterfaces.IAdaptiveStreamingJoiner adaptiveStreamingJoiner;
     
     public AdaptiveStreamJoiningItemsManager(CProcessingItemsManager pNext, 

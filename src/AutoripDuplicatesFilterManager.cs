@@ -2,6 +2,13 @@ using ManagedConfig;
 
 unsafe class AutoripDuplicatesFilterManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(AutoripDuplicatesFilterManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     public AutoripDuplicatesFilterManager(CProcessingItemsManager pNext)
         : base(TormeraItems.PpqJobType.PPQ_AutoripDuplicatesFilter, pNext)
     {

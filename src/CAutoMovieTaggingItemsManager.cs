@@ -1,5 +1,12 @@
 unsafe class CAutoMovieTaggingItemsManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CAutoMovieTaggingItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     CPPAutoMovieTagWorker* m_AutoTaggerWorker;
    
     public CAutoMovieTaggingItemsManager(CProcessingItemsManager pNext, CPPAutoMovieTagWorker* autoTaggerWorker)

@@ -2,6 +2,13 @@ using ManagedConfig;
 
 unsafe class CAutoRipQualityFilterManager : CProcessingItemsManager
 {       
+    static readonly char* s_szName = CopyName(nameof(CAutoRipQualityFilterManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     public CAutoRipQualityFilterManager(CProcessingItemsManager pNext)
         : base(TormeraItems.PpqJobType.PPQ_AutoRipQuality, pNext)
     {

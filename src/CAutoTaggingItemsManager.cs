@@ -1,5 +1,12 @@
 unsafe class CAutoTaggingItemsManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CAutoTaggingItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     TormeraComponents.ILyricsAutotagger lyricsAutotagger;
 
     public CAutoTaggingItemsManager(CProcessingItemsManager pNext)

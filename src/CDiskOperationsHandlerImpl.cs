@@ -1,9 +1,9 @@
 using System;
+using System.Runtime.InteropServices;
 using PostProcessing;
 using TormeraComponents;
 using TormeraComponents.MM;
 using BelsaTra.Utils;
-using TormeraError;
 using TormeraItems;
 using MediaManager.Model;
 using MediaManager.Constants;
@@ -21,6 +21,37 @@ unsafe class CDiskOperationsHandlerImpl : IDiskOperationsHandler, IDisposable
     protected string m_strPrePostBuffersFolder;
 
     private boost.DiskOperationHandlerThreadPtr* pHandlerThreadDataPtr;
+
+    public CDiskOperationsHandlerImpl()
+    {
+        pHandlerThreadDataPtr = (boost.DiskOperationHandlerThreadPtr*)NativeMemory.Alloc((nuint)sizeof(boost.DiskOperationHandlerThreadPtr));
+        *pHandlerThreadDataPtr = new boost.DiskOperationHandlerThreadPtr(DiskOperationHandlerThread.create());
+    }
+
+    public uint AddOperation(Action operation)
+    {
+        return handlerThreadData()->addOperation(operation);
+    }
+
+    public bool IsOperationPending(uint opId)
+    {
+        return handlerThreadData()->isOperationPending(opId);
+    }
+
+    public void SuspendOperation(uint opId)
+    {
+        handlerThreadData()->setSuspended(opId, true);
+    }
+
+    public void ResumeOperation(uint opId)
+    {
+        handlerThreadData()->setSuspended(opId, false);
+    }
+
+    public void DeleteOperation(uint opId)
+    {
+        handlerThreadData()->deleteOperation(opId);
+    }
 
     ~CDiskOperationsHandlerImpl()
     {

@@ -3,6 +3,13 @@ using ManagedConfig;
 
 unsafe class CDownloadingItemsManager : CProcessingItemsManager
 {   
+    static readonly char* s_szName = CopyName(nameof(CDownloadingItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     public CDownloadingItemsManager(CProcessingItemsManager pNext)
         : base(TormeraItems.PpqJobType.PPQ_Download, pNext)
     {

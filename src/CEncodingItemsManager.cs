@@ -1,5 +1,12 @@
 unsafe class CEncodingItemsManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CEncodingItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     IEncoderFactory *m_pEncoderFactory;
 
     public CEncodingItemsManager(CProcessingItemsManager pNext, IEncoderFactory *pEncoderFactory)

@@ -1,13 +1,26 @@
 using TormeraComponents;
 using BelsaTra.Utils;
-using TormeraError;
 
 
 unsafe class CFPCutManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CFPCutManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     IFingerprintManager* m_pFPManager;
 
     uint maxAllowedConcurrentFPCuttings;
+
+    public CFPCutManager(CProcessingItemsManager pNext, IFingerprintManager* pFPManager, uint maxAllowedConcurrentFPCuttings)
+        : base(TormeraItems.PpqJobType.PPQ_FPCut, pNext)
+    {
+        m_pFPManager = pFPManager;
+        this.maxAllowedConcurrentFPCuttings = maxAllowedConcurrentFPCuttings;
+    }
 
     /// <summary>
     /// No free slots when the running cuts already exceed the limit, which avoids unsigned

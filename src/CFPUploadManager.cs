@@ -1,7 +1,13 @@
-using TormeraError;
 
 unsafe class CFPUploadManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CFPUploadManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     IFingerprintManager* m_pFPManager;
 
     public CFPUploadManager(CProcessingItemsManager pNext, IFingerprintManager* pFPManager)

@@ -1,3 +1,5 @@
+using TormeraComponents;
+using PostProcessing;
 using TormeraComponents.MM;
 
 using BelsaTra.Utils;
@@ -10,6 +12,13 @@ using ManagedConfig;
 
 unsafe class CFileMovingItemsManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CFileMovingItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     IFilesManager m_FilesManager;
     IDiskOperationsHandler m_DiskOpsHandler;       
 

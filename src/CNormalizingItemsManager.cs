@@ -1,5 +1,12 @@
 unsafe class CNormalizingItemsManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CNormalizingItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
      public CNormalizingItemsManager(CProcessingItemsManager pNext)
         : base(TormeraItems.PpqJobType.PPQ_Normalizing, pNext)
     {

@@ -1,6 +1,5 @@
 using TormeraComponents;
 using BelsaTra.Utils;
-using TormeraError;
 
 class CPPFilesManager : IFilesManager
 {

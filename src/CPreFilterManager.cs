@@ -1,5 +1,12 @@
 unsafe class CPreFilterManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CPreFilterManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     protected INegativeFilter *negativeFilter;
     public CPreFilterManager(CProcessingItemsManager pNext, INegativeFilter *filter)
         : base(TormeraItems.PpqJobType.PPQ_PreFilter, pNext)

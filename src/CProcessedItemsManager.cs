@@ -7,6 +7,13 @@ using TormeraComponents.MM;
 
 unsafe partial class CProcessedItemsManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CProcessedItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     IFeaturesValidator featuresValidator;
     IMoInterfaceForPPQ moInterfaceForPPQ;
     IJobSectionManager* m_pJobSectionManager;
@@ -14,6 +21,29 @@ unsafe partial class CProcessedItemsManager : CProcessingItemsManager
     private bool m_bDeleteAutoItemsInCurrentIteration = false;
 
     Dictionary<string, int> mapWishlistUIDToSessionId;
+
+    public CProcessedItemsManager(IMoInterfaceForPPQ moInterfaceForPPQ)
+        : base(TormeraItems.PpqJobType.PPQ_Processed, null)
+    {
+        this.moInterfaceForPPQ = moInterfaceForPPQ;
+    }
+
+    /// <summary>
+    /// The last stage takes every item.
+    /// </summary>
+    protected override bool ShouldProcessThisItem(CPostProcessingItem *item)
+    {
+        return true;
+    }
+
+    /// <summary>
+    /// Duplicates, and autoripper items while this pass deletes them, go back unprocessed.
+    /// </summary>
+    bool CheckIfRunningItemMustBeDeleted(CPostProcessingItem *item)
+    {
+        return null != item->duplicateReason ||
+            (m_bDeleteAutoItemsInCurrentIteration && IPostProcessingQueue.eItemSource.Autoripper == item->itemSource);
+    }
           
 
     public override void ProcessItems(IReportCollector* reportCollector)

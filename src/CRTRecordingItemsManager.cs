@@ -1,4 +1,3 @@
-using Utils.EC;
 using ManagedInterfaces;
 using TormeraComponents.MM;
 using ManagedConfig;
@@ -7,6 +6,13 @@ using TormeraComponents;
 
 unsafe class CRTRecordingItemsManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(CRTRecordingItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
    
     public CRTRecordingItemsManager(CProcessingItemsManager pNext)
         : base(TormeraItems.PpqJobType.PPQ_RTRecording, pNext)

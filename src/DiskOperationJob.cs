@@ -1,10 +1,11 @@
 using BelsaTra.Utils;
+using TormeraComponents;
 using MediaManager.Tagging;
 using MediaManager.Constants;
 using TormeraComponents.MM;
 using PostProcessing;
 
-internal partial class DiskOperationJob : PPQJob
+internal unsafe partial class DiskOperationJob : PPQJob
 {
     protected IDiskOperationsHandler diskOpsHandler;
     protected string filePath;
@@ -15,6 +16,22 @@ internal partial class DiskOperationJob : PPQJob
     
     JobStateType jobState;
     uint opId = 0;
+
+    public DiskOperationJob(IDiskOperationsHandler handler, CPostProcessingItem* item)
+    {
+        diskOpsHandler = handler;
+        filePath = item->workingFile;
+        tormeraId = item->tormeraId;
+        m_Tags = item->tags;
+    }
+
+    /// <summary>
+    /// The job has ended when the handler has carried out its operation.
+    /// </summary>
+    override public bool hasJobEnded()
+    {
+        return JobStateType.Processing == jobState && !diskOpsHandler.IsOperationPending(opId);
+    }
     
     override public void writeJobResultTo(TormeraItems.TormeraItemData itemData)
     {

@@ -7,6 +7,13 @@ using ManagedConfig;
 
 unsafe class ReviewedDuplicatesFilterManager : CProcessingItemsManager
 {      
+    static readonly char* s_szName = CopyName(nameof(ReviewedDuplicatesFilterManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     public ReviewedDuplicatesFilterManager(CProcessingItemsManager pNext)
         : base(TormeraItems.PpqJobType.PPQ_ReviewedDuplicatesFilter, pNext)
     {

@@ -1,8 +1,16 @@
+using PostProcessing;
 using BelsaTra.Utils;
 using MediaManager.Model;
 
 unsafe class TagsWriterItemsManager : CProcessingItemsManager
 {   
+    static readonly char* s_szName = CopyName(nameof(TagsWriterItemsManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     IDiskOperationsHandler m_DiskOpsHandler;    
 
     public TagsWriterItemsManager(CProcessingItemsManager pNext

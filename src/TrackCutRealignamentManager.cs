@@ -3,6 +3,13 @@ using ManagedInterfaces;
 
 unsafe class TrackCutRealignamentManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(TrackCutRealignamentManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
     protected IAutoRipper4TrackCutRealignmentManager m_autoRipper;
 
     public TrackCutRealignamentManager(CProcessingItemsManager pNext, IAutoRipper4TrackCutRealignmentManager ripper)

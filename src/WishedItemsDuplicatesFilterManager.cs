@@ -1,5 +1,12 @@
 unsafe class WishedItemsDuplicatesFilterManager : CProcessingItemsManager
 {
+    static readonly char* s_szName = CopyName(nameof(WishedItemsDuplicatesFilterManager));
+
+    protected override char* GetName()
+    {
+        return s_szName;
+    }
+
           
     public WishedItemsDuplicatesFilterManager(CProcessingItemsManager pNext)
         : base(TormeraItems.PpqJobType.PPQ_AutoripDuplicatesFilter, pNext)
