@@ -26,4 +26,17 @@ unsafe class TagsWriterItemsManager : CProcessingItemsManager
         m_uiFreeSlots = (uint)GetAllItemsCount(); // wir koennen es uns leisten, das mehrfach pro Durchlauf auszufuehren
         base.ProcessItems(reportCollector);
     }       
+
+    /// <summary>
+    /// Claims each item that can be tagged and has tags, with the job that writes them into its file.
+    /// </summary>
+    protected override bool ShouldProcessThisItem(CPostProcessingItem *item)
+    {
+        if (canTagItem(item) && null != item->tags)
+        {
+            item->asyncInfo = new WriteTagsJob(m_DiskOpsHandler, item);
+            return true;
+        }
+        return false;
+    }
 }
