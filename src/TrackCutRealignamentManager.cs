@@ -24,4 +24,24 @@ unsafe class TrackCutRealignamentManager : CProcessingItemsManager
         m_uiFreeSlots = 1;
         base.ProcessItems(reportCollector);
     }
+
+    /// <summary>
+    /// When the stage finishes an item, the autoripper's two markers are looked for in the item's
+    /// working file, and the autoripper gets their offsets.
+    /// </summary>
+    protected override void ProcessRunningItem(CPostProcessingItem *item)
+    {
+        base.ProcessRunningItem(item);
+        if (IPostProcessingQueue.CJob.eStates.Finished == item->state)
+        {
+            string startMarker, endMarker;
+            m_autoRipper.getTrackCutMarkers(item->tormeraId, out startMarker, out endMarker);
+            using (TrackCutRealignamentTask task = new TrackCutRealignamentTask(item->workingFile, startMarker, endMarker))
+            {
+                task.Start();
+                task.Stop();
+                m_autoRipper.setTrackCutOffsets(item->tormeraId, task._startIndex, task._endIndex);
+            }
+        }
+    }
 }
