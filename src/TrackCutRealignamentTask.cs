@@ -5,14 +5,14 @@ using System.IO;
 /// <summary>
 /// Searches one file on a background thread for a base64-encoded start marker, scanning forwards,
 /// and an end marker, scanning backwards. The results are byte offsets, with -1 when a marker is
-/// empty or not found.
+/// empty or not found, or the file cannot be read.
 /// </summary>
 class TrackCutRealignamentTask : IDisposable
 {
     /// <summary>
-    /// Set only after both indexes are stored, so readers should check it before using them.
+    /// Set only after the search has ended, so readers should check it before using the indexes.
     /// </summary>
-    public bool _jobsDone;
+    public volatile bool _jobsDone;
 
     public long _startIndex;
     public long _endIndex;     
@@ -201,7 +201,7 @@ class TrackCutRealignamentTask : IDisposable
             charSeqIndex = charSeqLength - 1;
             match = false;
             endSeqIndex = reader.BaseStream.Position;
-            while (reader.BaseStream.Position >= 0)
+            while (reader.BaseStream.Position > 0)
             {
                 // Steps back one byte, reads it, and steps back again, because ReadByte advances
                 // the position.
@@ -258,8 +258,19 @@ class TrackCutRealignamentTask : IDisposable
     protected void RunThreadFunc()
     {
         // The start search runs before the end search, and both use the same file separately.
-        _startIndex = FindStartIndex();
-        _endIndex = FindEndIndex();
+        try
+        {
+            _startIndex = FindStartIndex();
+            _endIndex = FindEndIndex();
+        }
+        catch (IOException)
+        {
+            // a missing or locked file leaves the offsets at -1
+        }
+        catch (UnauthorizedAccessException)
+        {
+            // so does an unreadable one
+        }
         _jobsDone = true;
     }
 

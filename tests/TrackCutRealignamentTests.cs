@@ -22,10 +22,17 @@ public class TrackCutRealignamentTests
         host.Add("noEnd", PPQ_RealignTrackCutterMove).workingFile = file;
         host.autoRipper.markers["both"] = (Base64("START"), Base64("END"));
         host.autoRipper.markers["noEnd"] = (Base64("START"), "");
+        // an empty file and one that is not there have no markers
+        host.Add("empty", PPQ_RealignTrackCutterMove).workingFile = Path.GetTempFileName();
+        host.Add("missing", PPQ_RealignTrackCutterMove);
+        host.autoRipper.markers["empty"] = ("", Base64("END"));
+        host.autoRipper.markers["missing"] = (Base64("START"), Base64("END"));
 
         host.RunUntilDone();
 
         Assert.Equal((2L, 8L), host.autoRipper.offsets["both"]);
         Assert.Equal((2L, -1L), host.autoRipper.offsets["noEnd"]);
+        Assert.Equal((-1L, -1L), host.autoRipper.offsets["empty"]);
+        Assert.Equal((-1L, -1L), host.autoRipper.offsets["missing"]);
     }
 }
