@@ -74,8 +74,6 @@ class TrackCutRealignamentTask : IDisposable
     /// </summary>
     protected long FindStartIndex()
     {
-        bool innerCondition = true;
-
         byte[] startSeq = null;
         FileStream sourceStream = null;
         BinaryReader reader = null;
@@ -98,10 +96,6 @@ class TrackCutRealignamentTask : IDisposable
             
             charSeqLength = startSeq.Length;
 
-
-            sourceStream = null;
-            reader = null;
-            
             // set a wrong value as default for non match case
             startSeqIndex = -1;      
             sourceStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
@@ -130,7 +124,7 @@ class TrackCutRealignamentTask : IDisposable
                 {                        
                     // reset match seq index and stream pos, we will start searching from the begin...
                     charSeqIndex = 0;
-                    if (match == innerCondition)
+                    if (match)
                     {
                         match = false;
                         // After a partial match fails, rewinding to one past its first byte
@@ -163,8 +157,6 @@ class TrackCutRealignamentTask : IDisposable
     /// </summary>
     protected long FindEndIndex()
     {
-        bool innerCondition = true;
-        
         byte[] endSeq = null;
         FileStream sourceStream = null;
         BinaryReader reader = null;
@@ -187,9 +179,6 @@ class TrackCutRealignamentTask : IDisposable
         {
             endSeq = Convert.FromBase64String(endCharSeq);
             charSeqLength = endSeq.Length;
-
-            sourceStream = null;
-            reader = null;
 
             // set a wrong value as default for non match case
             endIndex = -1;
@@ -224,7 +213,7 @@ class TrackCutRealignamentTask : IDisposable
                 {                        
                     // reset match seq index and stream pos, we will start searching from the begin...
                     charSeqIndex = charSeqLength - 1;
-                    if (match == innerCondition)
+                    if (match)
                     {
                         match = false;
                         // Rewinding to the candidate's last byte makes the next read start at the
