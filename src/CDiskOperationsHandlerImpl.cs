@@ -75,9 +75,7 @@ unsafe class CDiskOperationsHandlerImpl : IDiskOperationsHandler, IDisposable
         if (pHandlerThreadData != null)
         {
             pHandlerThreadData->release();
-
-            // The 8 is the size passed to the native delete for the smart-pointer holder.
-            Module1.delete(pHandlerThreadData, 8);
+            Module1.delete(pHandlerThreadData, (ulong)sizeof(boost.DiskOperationHandlerThreadPtr));
         }
     }
 
@@ -86,8 +84,7 @@ unsafe class CDiskOperationsHandlerImpl : IDiskOperationsHandler, IDisposable
     /// </summary>
     unsafe DiskOperationHandlerThread* handlerThreadData()
     {
-        DiskOperationHandlerThread* pHandlerThreadData = pHandlerThreadDataPtr->get();
-        return pHandlerThreadData;
+        return pHandlerThreadDataPtr->get();
     }
 
     /// <summary>
