@@ -38,7 +38,6 @@ unsafe class ReviewedDuplicatesFilterManager : CProcessingItemsManager
             
             if( PostProcessingConfig.Instance.FilterTheNewCopiesOfReviewed )
             {
-                MediaFile reviewedFile = null;
                 IDataProvider originalFilesDataProvider = MMHolder.DataProvider;
                 List<MediaFile> files = new List<MediaFile>(originalFilesDataProvider.GetFiles(new string(item->tormeraId),
                     new string(item->originalFile.workingDir)));
