@@ -228,9 +228,6 @@ class TrackCutRealignamentTask : IDisposable
                     endIndex = endSeqIndex - charSeqLength + 1;
                     break;
                 }
-                // Stops once the start of the file has been read.
-                if (reader.BaseStream.Position == 0)
-                    break;
             }
             
             if (reader != null)
